@@ -1,0 +1,9 @@
+namespace SiegeSong
+{
+    /// <summary>
+    /// The kind of damage a hit deals.
+    /// </summary>
+    public enum DamageType
+    {
+    }
+}

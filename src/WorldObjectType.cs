@@ -1,0 +1,9 @@
+namespace SiegeSong
+{
+    /// <summary>
+    /// The kind of a world object.
+    /// </summary>
+    public enum WorldObjectType
+    {
+    }
+}
