@@ -217,17 +217,17 @@ namespace SiegeSong
                     break;
                 case 4:
                 default:
-                    // Indices past 3 plus the auto count are mapped into StationMounts by
-                    // subtracting that count.
+                    // Indices from 4 take the auto mounts, and those past 3 plus the auto count
+                    // the station mounts, by also subtracting that count.
                     if ((activeCameraIndex - 3) > AutoMounts.Count)
                     {
-                        lerpTargetPosition = StationMounts[(activeCameraIndex - 3) - AutoMounts.Count].position;
-                        ActiveMount = StationMounts[(activeCameraIndex - 3) - AutoMounts.Count];
+                        lerpTargetPosition = StationMounts[(activeCameraIndex - 4) - AutoMounts.Count].position;
+                        ActiveMount = StationMounts[(activeCameraIndex - 4) - AutoMounts.Count];
                     }
                     else
                     {
-                        lerpTargetPosition = StationMounts[(activeCameraIndex - 3)].position;
-                        ActiveMount = StationMounts[(activeCameraIndex - 3)];
+                        lerpTargetPosition = AutoMounts[(activeCameraIndex - 4)].position;
+                        ActiveMount = AutoMounts[(activeCameraIndex - 4)];
                     }
                     break;
             }
