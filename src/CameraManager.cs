@@ -93,9 +93,8 @@ namespace SiegeSong
                         CameraMountingBracket.transform.position = Vector3.Lerp(CameraMountingBracket.transform.position, ActiveMount.transform.position, focusRadius / distance);
                         CameraExtendingArm.transform.position = CameraMountingBracket.transform.position;
                         ActiveCamera.transform.position = CameraExtendingArm.transform.position;
-                        // Components of the ActiveMount.rotation quaternion are used as Euler
-                        // degrees here.
-                        ActiveCamera.transform.rotation = Quaternion.Euler(ActiveMount.rotation.y + CameraY, ActiveMount.rotation.x + CameraX + CameraXOffset, ActiveMount.rotation.z);
+                        // The mount's Euler angles plus the look angles and the yaw offset.
+                        ActiveCamera.transform.rotation = Quaternion.Euler(ActiveMount.eulerAngles.x + CameraY, ActiveMount.eulerAngles.y + CameraX + CameraXOffset, ActiveMount.eulerAngles.z);
                     }
                     else
                     {

@@ -93,15 +93,17 @@ namespace SiegeSong
             if (DriveRight) Strafe(BaseSpeed);
             if (DriveRotateLeft) Rotate(-BaseSpeed);
             if (DriveRotateRight) Rotate(BaseSpeed);
-            // Any Drive flag set Moving earlier this frame, so this runs in that same frame. Speed
-            // and magnitude are reset after every moving frame, while Sprinting's magnitude write
-            // above is overwritten.
-            if (Moving)
+            // Any Drive flag set Moving earlier this frame. A frame without movement resets speed
+            // and magnitude, and a moving sprint writes its magnitude over the one Run and Strafe
+            // wrote.
+            if (!Moving)
             {
                 currentMoveSpeed = 0f;
                 Animator.SetFloat(AnimationMagnitudeField, 0);
-                Moving = false;
             }
+            else if (Sprinting)
+                Animator.SetFloat(AnimationMagnitudeField, sprintMagnitude);
+            Moving = false;
         }
 
         /// <summary>

@@ -139,7 +139,7 @@ namespace SiegeSong
         float criticalBlowMultiplier = 10;
         float momentumToDamageMultiplier = .2f;
         float partialProtectionMultiplier = .5f;
-        float fullProtectionMultiplier = .75f;
+        float fullProtectionMultiplier = .25f;
 
         int defaultSkillValue = 5;
         int defaultAttributeValue = 10;
@@ -200,10 +200,10 @@ namespace SiegeSong
                     }
                 case ProtectionLevel.Full:
                     {
-                        // With full protection the 0.75 factor passes more damage than partial
-                        // does, but it is capped so one hit leaves at least 1 health.
+                        // With full protection the 0.25 factor passes less damage than partial
+                        // does, and it is capped so one hit leaves at least 1 health.
                         damageTaken = (int)(fullProtectionMultiplier * (baseDamage + (momentum * momentumToDamageMultiplier)));
-                        if (damageTaken > Stats.Health)
+                        if (damageTaken >= Stats.Health)
                             damageTaken = Stats.Health - 1;
                         break;
                     }
@@ -278,12 +278,10 @@ namespace SiegeSong
         }
 
         /// <summary>
-        /// Same rules as ExpendStamina, but the HUD refresh comes before the change, so the display
-        /// lags by one call.
+        /// Same rules as ExpendStamina.
         /// </summary>
         public void ExpendMagic(int amount, bool increment = false)
         {
-            updateStatusUI();
             if (!increment)
             {
                 if (Stats.Magic > amount)
@@ -303,6 +301,7 @@ namespace SiegeSong
                     Stats.MagicTemporarilyRemovedIncrements.Add(amount);
                 }
             }
+            updateStatusUI();
         }
 
         /// <summary>
@@ -382,10 +381,10 @@ namespace SiegeSong
         // Update is called once per frame
         void Update()
         {
-            // Health regenerates even on a dead actor. It is clamped to the maximum only one frame
+            // Health regenerates only while alive. It is clamped to the maximum only one frame
             // after passing it, for example 99.9 + 0.2 shows 100.1 for a frame. The rate is per
             // frame, not per second.
-            if (Stats.CanHealH)
+            if (Stats.CanHealH && Stats.Alive)
             {
                 if (Stats.Health < Stats.MaxHealth)
                     Stats.Health += Stats.HealthRecoveryRate;

@@ -70,9 +70,9 @@ namespace SiegeSong
 
         public void Use()
         {
-            // Having enough of either stamina or magic is enough, and it must be strictly greater
-            // than the cost. Costs of zero always pass.
-            if ((StaminaCost != 0 && Weapon.Actor.Stats.Stamina > StaminaCost) || (MagicCost != 0 && Weapon.Actor.Stats.Magic > MagicCost) || (MagicCost == 0 && StaminaCost == 0))
+            // Each cost needs strictly more of its resource than the cost. Costs of zero always
+            // pass.
+            if ((StaminaCost == 0 || Weapon.Actor.Stats.Stamina > StaminaCost) && (MagicCost == 0 || Weapon.Actor.Stats.Magic > MagicCost))
             {
                 switch (EquipSlots)
                 {
@@ -86,8 +86,6 @@ namespace SiegeSong
                         CharacterAnimator.SetTrigger(useRightAnimatorField);
                         break;
                 }
-                // Both costs are charged even when only one resource qualified. ExpendStamina
-                // skips a cost that is not below current stamina.
                 Weapon.Actor.ExpendStamina(StaminaCost, Increment);
                 Weapon.Actor.ExpendMagic(MagicCost, Increment);
                 delayTimerActive = true;

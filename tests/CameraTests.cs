@@ -52,10 +52,12 @@ namespace SiegeSong.Tests
             Frames(1);
             Assert.Equal(0f, bracket.position.z);
 
+            scene.CameraManager.ActiveMount.rotation = Quaternion.Euler(0, 90, 0);
             player.position = new Vector3(0, 0, 4);
             Frames(1);
             Assert.Equal(1f, bracket.position.z, 3);
             Assert.Equal(1f, scene.CameraManager.ActiveCamera.transform.position.z, 3);
+            Assert.Equal(270f, scene.CameraManager.ActiveCamera.transform.eulerAngles.y, 2);
 
             player.position = new Vector3(0, 0, 30);
             Frames(1);

@@ -65,7 +65,7 @@ namespace SiegeSong.Tests
         }
 
         [Fact]
-        public void TechniqueIsUsedWithEnoughOfEitherResourceOrNoCost()
+        public void TechniqueIsUsedWithEnoughOfEachResourceOrNoCost()
         {
             var scene = Scene();
             var stats = scene.Actor.Stats;
@@ -79,8 +79,11 @@ namespace SiegeSong.Tests
             slash.MagicCost = 5;
             stats.Magic = 6;
             slash.Use();
+            Assert.False(scene.Animator.GetBool("UseRightEquipment"));
+            stats.Stamina = 11;
+            slash.Use();
             Assert.True(scene.Animator.GetBool("UseRightEquipment"));
-            Assert.Equal(10f, stats.Stamina);
+            Assert.Equal(1f, stats.Stamina);
             Assert.Equal(1f, stats.Magic);
 
             stats.Stamina = stats.Magic = 0;

@@ -17,8 +17,10 @@ namespace SiegeSong.Tests
             motor.DriveForward = false;
             Assert.Equal(-0.5f, motor.transform.position.z, 3);
             Assert.Equal(0.5f, animator.GetFloat("InputVertical"));
-            Assert.Equal(0f, animator.GetFloat("InputMagnitude"));
+            Assert.Equal(1f, animator.GetFloat("InputMagnitude"));
             Assert.True(scene.CameraManager.shouldRealign);
+            Frames(1);
+            Assert.Equal(0f, animator.GetFloat("InputMagnitude"));
 
             motor.DriveBackward = true;
             Frames(30);
@@ -51,6 +53,7 @@ namespace SiegeSong.Tests
         {
             var scene = Scene();
             scene.Motor.StartSprint();
+            scene.Motor.DriveForward = true;
             Frames(10);
             Assert.True(scene.Motor.Sprinting);
             Assert.Equal(79.8f, scene.Actor.Stats.Stamina, 1);

@@ -19,9 +19,12 @@ namespace SiegeSong.Tests
             actor.ReceiveHit(10, 50, 0, ProtectionLevel.Partial, default, default, onHit, null);
             Assert.Equal(70f, stats.Health);
             actor.ReceiveHit(10, 50, 0, ProtectionLevel.Full, default, default, onHit, null);
-            Assert.Equal(55f, stats.Health);
+            Assert.Equal(65f, stats.Health);
             actor.ReceiveHit(500, 0, 0, ProtectionLevel.Full, default, default, onHit, null);
             Assert.Equal(1f, stats.Health);
+            actor.ReceiveHit(4, 0, 0, ProtectionLevel.Full, default, default, onHit, null);
+            Assert.Equal(1f, stats.Health);
+            Assert.True(stats.Alive);
             Assert.Single(scene.Fired);
 
             stats.Health = 100;
